@@ -1,0 +1,7 @@
+public interface ADCallback
+{
+    void onVideoComplete(int i);
+    void onVideoFailed(int i);
+    void onVideoClose(int i);
+    void onVideoShow(int i);
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+public class Insert : MonoBehaviour
+{
+    void OnEnable()
+    {
+       
+            ADManager._instance.showInsert();
+        
+    }
+}
