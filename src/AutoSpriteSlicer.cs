@@ -163,7 +163,7 @@ public class AutoSpriteSlicer : MonoBehaviour
     /// <summary>
     /// Lấy object đang chọn
     /// </summary>
-    private GameObject ChooseObject()
+    public static GameObject ChooseObject()
     {
         Vector2 screenPosition;
         RaycastHit2D hit;
