@@ -7,12 +7,12 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    /// <summary>Selects the button and clicks it, then lets the 0.2 s of its handlers pass.</summary>
+    /// <summary>Selects the button and clicks it, then lets the 0.2 s and 0.3 s delays of its handlers pass.</summary>
     public static void Click(Button button)
     {
         button.Select();
         button.onClick.Invoke();
-        Host.Run(0.3f);
+        Host.Run(0.4f);
     }
 
     public static void Press(Vector2 world) { MoveTo(world, true); }

@@ -91,7 +91,7 @@ public static class Scenes
         Services();
         Transform canvas = New("Canvas").transform;
         MenuControl menu = New("MenuControl").AddComponent<MenuControl>();
-        menu.MaxLevel = 10;
+        menu.MaxLevel = Levels.Length;
         menu.prefabLevel = LevelButton();
         menu.parentLevel = Ui("Levels", canvas, 300, 500);
         menu.scrollVertical = Ui("Scrollbar", canvas, 590, 500, typeof(Scrollbar)).GetComponent<Scrollbar>();

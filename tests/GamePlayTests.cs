@@ -92,4 +92,28 @@ public class GamePlayTests : GameTest
         Player.Tap(Vector2.zero);
         Assert.True(Game._checkComplete);
     }
+
+    [Fact]
+    public void QuestionTextDraggedWhenAllowedAndRightWhenPressed()
+    {
+        Host.Load("GamePlay");
+        Host.Frame();
+        UiControllers ui = UiControllers.Instance;
+        Assert.All(ui._arrTextShowCountNum, t => Assert.False(t.gameObject.activeSelf));
+        Vector2 question = new Vector2(0, 3.8f);
+        Player.Drag(question, Vector2.zero);
+        Near(new Vector2(300, 880), ui.txt_Question.transform.position);
+        ui.CanDrag_TxtQuestion(true);
+        Player.Drag(question, new Vector2(-1, 1));
+        Near(new Vector2(200, 600), ui.txt_Question.transform.position);
+        ui.txt_Question.transform.localScale = Vector3.one * 2;
+        ui.CanDrag_TxtQuestion(false);
+        Assert.Equal(Vector3.one, ui.txt_Question.transform.localScale);
+        Player.Drag(new Vector2(-1, 1), question);
+        Near(new Vector2(200, 600), ui.txt_Question.transform.position);
+        Assert.False(Game._checkComplete);
+        ui.CheckClickUiRight(true);
+        Player.Tap(new Vector2(-1, 1));
+        Assert.True(Game._checkComplete);
+    }
 }

@@ -84,10 +84,10 @@ namespace UnityEngine
             Physics2D.Step(deltaTime);
             MouseEvents();
             PointerEvents();
-            List<MonoBehaviour> behaviours = Live();
-            foreach (MonoBehaviour b in behaviours)
-                if (!b.started && b.live) { b.started = true; b.Send("Start"); }
-            foreach (MonoBehaviour b in behaviours)
+            for (List<MonoBehaviour> waiting; (waiting = Live().Where(b => !b.started).ToList()).Count > 0;)
+                foreach (MonoBehaviour b in waiting)
+                    if (!b.started && b.live) { b.started = true; b.Send("Start"); }
+            foreach (MonoBehaviour b in Live())
                 if (b.started && b.live && b.enabled && b.gameObject.activeInHierarchy) b.Send("Update");
             foreach (Call c in invokes.Where(c => c.due <= Time.time).OrderBy(c => c.due).ToArray())
             {
