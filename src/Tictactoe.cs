@@ -91,6 +91,7 @@ public class Tictactoe : MonoBehaviour
                 SpanwO(GroupSameTimeClick[3].transform.position);
                 CheckColAndLine();
             }
+            _isSpawn = false;
         }
     }
     void InitPos()

@@ -8,12 +8,10 @@ public class LevelTests : GameTest
 {
     static GameObject Level;
 
-    /// <summary>Plays a level root holding T, its fields set by set, and runs the level's Start.</summary>
+    /// <summary>Plays a level root holding T, its fields set by set.</summary>
     static T PlayLevel<T>(Action<T> set) where T : MonoBehaviour
     {
-        T s = Play<T>(() => { Level = Scenes.New("Level"); set(Level.AddComponent<T>()); return Level; });
-        Host.Frame();
-        return s;
+        return Play<T>(() => { Level = Scenes.New("Level"); set(Level.AddComponent<T>()); return Level; });
     }
     static GameObject Thing(string n, float x, float y, GameObject p = null, bool col = true) => Scenes.Thing(n, (p ?? Level).transform, x, y, col);
     static GameObject Answer(string n, float x, float y, GameObject p = null, bool save = true)

@@ -8,34 +8,34 @@ using static Scenes;
 
 public class MechanicsTests : GameTest
 {
-    static Transform R;
+    static Transform Root;
 
     /// <summary>Plays a level whose root holds T, filled in by build.</summary>
     static T Level<T>(Action<T> build) where T : Component
     {
-        return Play<T>(() => { GameObject root = New("Level"); R = root.transform; build(root.AddComponent<T>()); return root; });
+        return Play<T>(() => { GameObject root = New("Level"); Root = root.transform; build(root.AddComponent<T>()); return root; });
     }
 
-    static Vector2 P(GameObject g) { return g.transform.position; }
-    static Vector2 V(float x, float y) { return new Vector2(x, y); }
+    static Vector2 Pos(GameObject g) { return g.transform.position; }
+    static Vector2 At(float x, float y) { return new Vector2(x, y); }
     static void Fingers(params Vector2[] world) { Input.touches = world.Select(w => new Touch { position = Camera.main.WorldToScreenPoint(w) }).ToArray(); }
     static void Clicks(params string[] buttons) { foreach (string b in buttons) Click(Find<Button>(b)); }
     static void Hold(Vector2 world, float seconds) { Press(world); Host.Run(seconds); Release(); }
-    static void Taps(params GameObject[] things) { foreach (GameObject g in things) Tap(P(g)); }
+    static void Taps(params GameObject[] things) { foreach (GameObject g in things) Tap(Pos(g)); }
 
     [Fact]
     public void TictactoeMarksLinesResetsAndTakesPairs()
     {
         var t = Level<Tictactoe>(g =>
         {
-            R.gameObject.AddComponent<LineRenderer>();
-            for (int k = 0; k < 9; k++) Thing("C" + k, R, k % 3 - 1, 1 - k / 3, false).GetComponent<SpriteRenderer>().enabled = false;
+            Root.gameObject.AddComponent<LineRenderer>();
+            for (int k = 0; k < 9; k++) Thing("C" + k, Root, k % 3 - 1, 1 - k / 3, false).GetComponent<SpriteRenderer>().enabled = false;
             g._spO = Blank(); g._spX = Blank();
-            g.GroupSameTimeClick = new[] { 2, 5, 6, 7 }.Select(k => R.GetChild(k).gameObject).ToArray();
+            g.GroupSameTimeClick = new[] { 2, 5, 6, 7 }.Select(k => Root.GetChild(k).gameObject).ToArray();
         });
         var line = t.GetComponent<LineRenderer>();
         Func<string> board = () => string.Concat(t._nameDraws.Cast<string>().Select(s => s ?? "-"));
-        Func<int, Vector2> cell = k => V(k % 3 - 1, 1 - k / 3);
+        Func<int, Vector2> cell = k => At(k % 3 - 1, 1 - k / 3);
         foreach (int k in new[] { 8, 0, 7, 5, 4 }) Tap(cell(k));
         Assert.Equal("XXX--O-OO", board());
         Assert.True(Game._checkFalse && line.enabled && line.material.color == Color.red);
@@ -43,9 +43,11 @@ public class MechanicsTests : GameTest
         Assert.Equal("---------", board());
         Assert.False(line.enabled);
 
-        Tap(cell(8));
         Fingers(cell(5), cell(2));
-        Press(V(0, -3));
+        Tap(At(0, -3));
+        Assert.Equal("--O--O---", board());
+        Fingers();
+        Tap(cell(8));
         Assert.Equal("X-O--O--O", board());
         Assert.True(Game._checkComplete && line.material.color.b == 1);
     }
@@ -55,18 +57,18 @@ public class MechanicsTests : GameTest
     {
         var w = Level<WhackAMole>(g =>
         {
-            g._arrHole = new[] { Thing("H0", R, -1, -2, false), Thing("H1", R, 1, -2, false) };
-            g._hammer = Thing("Hammer", R, 0, 2, false);
-            g._mole = Thing("Mole", R, 0, 0);
+            g._arrHole = new[] { Thing("H0", Root, -1, -2, false), Thing("H1", Root, 1, -2, false) };
+            g._hammer = Thing("Hammer", Root, 0, 2, false);
+            g._mole = Thing("Mole", Root, 0, 0);
             g._mole.AddComponent<AnswerManagers>()._isSavePos = false;
         });
         Host.Run(1f);
-        Vector2 mole = P(w._mole);
+        Vector2 mole = Pos(w._mole);
         Drag(mole, Vector2.zero);
-        Assert.Equal(-mole.x, P(w._mole).x);
+        Assert.Equal(-mole.x, Pos(w._mole).x);
         Assert.False(Game._checkComplete);
         Host.Run(1f);
-        Drag(P(w._mole), P(w._hammer));
+        Drag(Pos(w._mole), Pos(w._hammer));
         Assert.True(Game._checkComplete);
     }
 
@@ -75,29 +77,29 @@ public class MechanicsTests : GameTest
     {
         var r = Play<RabbitGame>(() =>
         {
-            R = New("Level").transform;
-            Thing("Ground", R, 0, -1).transform.localScale = new Vector3(3, 1, 1);
-            GameObject rabbit = Thing("Rabbit", R, 0, 0);
+            Root = New("Level").transform;
+            Thing("Ground", Root, 0, -1).transform.localScale = new Vector3(3, 1, 1);
+            GameObject rabbit = Thing("Rabbit", Root, 0, 0);
             rabbit.AddComponent<Rigidbody2D>();
             var g = rabbit.AddComponent<RabbitGame>();
             g._rabbit = rabbit;
-            g._carrot = Thing("Carrot", R, 1, 0, false);
-            Thing("Btn_Prev", R, -1, -4); Thing("Btn_Next", R, 0, -4); Thing("Btn_Jump", R, 1, -4);
-            return R.gameObject;
+            g._carrot = Thing("Carrot", Root, 1, 0, false);
+            Thing("Btn_Prev", Root, -1, -4); Thing("Btn_Next", Root, 0, -4); Thing("Btn_Jump", Root, 1, -4);
+            return Root.gameObject;
         });
         for (int i = 0; i < 2; i++)
         {
-            Hold(V(1, -4), 0.3f);
-            Assert.InRange(P(r._rabbit).y, 0.5f, 1.3f);
+            Hold(At(1, -4), 0.3f);
+            Assert.InRange(Pos(r._rabbit).y, 0.5f, 1.3f);
             Host.Run(1f);
-            Near(Vector2.zero, P(r._rabbit));
+            Near(Vector2.zero, Pos(r._rabbit));
         }
-        Hold(V(-1, -4), 2.2f);
+        Hold(At(-1, -4), 2.2f);
         Host.Run(0.8f);
         Assert.True(Game._checkFalse);
         Host.Run(0.5f);
-        Near(Vector2.zero, P(r._rabbit));
-        Hold(V(0, -4), 0.6f);
+        Near(Vector2.zero, Pos(r._rabbit));
+        Hold(At(0, -4), 0.6f);
         Assert.True(Game._checkComplete);
     }
 
@@ -106,11 +108,11 @@ public class MechanicsTests : GameTest
         return Level<CountNumber>(g =>
         {
             g._isClickInTheOrder = inOrder;
-            g._listAnswer = New("List", R);
+            g._listAnswer = New("List", Root);
             g._arrObjectDone = new[] { -1, 0, 1 }.Select(x => Thing("A" + x, g._listAnswer.transform, x, 0)).ToArray();
             g._arrValueObjectDone = new[] { 2, 0, 1 };
             g._maxCount = inOrder ? 3 : 6;
-            g.Btn_Ok = Thing("Ok", R, 0, -2);
+            g.Btn_Ok = Thing("Ok", Root, 0, -2);
         });
     }
 
@@ -118,12 +120,11 @@ public class MechanicsTests : GameTest
     public void CountInOrderRightOrWrongAndRestart()
     {
         var c = Count(true);
-        Host.Frame();
         GameObject[] a = c._arrObjectDone;
         Text[] counts = UiControllers.Instance._arrTextShowCountNum;
         Taps(a[1]);
         Assert.True(counts[0].gameObject.activeSelf);
-        Near(Camera.main.WorldToScreenPoint(P(a[1])), counts[0].transform.position);
+        Near(Camera.main.WorldToScreenPoint(Pos(a[1])), counts[0].transform.position);
         Taps(a[0]);
         Assert.False(Game._checkFalse);
         Taps(a[2]);
@@ -138,7 +139,6 @@ public class MechanicsTests : GameTest
     public void CountToValueThenOk()
     {
         var c = Count(false);
-        Host.Frame();
         GameObject[] a = c._arrObjectDone;
         Taps(a[0], c.Btn_Ok);
         Assert.True(Game._checkFalse);
@@ -155,10 +155,9 @@ public class MechanicsTests : GameTest
     {
         var r = Level<RandomAnswers>(g =>
         {
-            g._listAnswer = New("List", R);
+            g._listAnswer = New("List", Root);
             foreach (int x in new[] { -1, 0, 1 }) Thing("A" + x, g._listAnswer.transform, x, 0);
         });
-        Host.Frame();
         Transform list = r._listAnswer.transform;
         Func<float[]> xs = () => Enumerable.Range(0, 3).Select(i => list.GetChild(i).position.x).ToArray();
         Assert.Equal(new float[] { -1, 0, 1 }, xs().OrderBy(x => x));
@@ -191,8 +190,8 @@ public class MechanicsTests : GameTest
         var p = Level<BtnProcess_2>(g =>
         {
             g._strAnswer = "Paris";
-            g._editText = Ui("Edit", R, 300, 500, typeof(InputField)).GetComponent<InputField>();
-            Btn("Ok", R).onClick.AddListener(g.Btn_Ok);
+            g._editText = Ui("Edit", Root, 300, 500, typeof(InputField)).GetComponent<InputField>();
+            Btn("Ok", Root).onClick.AddListener(g.Btn_Ok);
         });
         p._editText.text = "PARIS";
         Clicks("Ok");
@@ -208,11 +207,11 @@ public class MechanicsTests : GameTest
         var p = Level<BtnProcess_3>(g =>
         {
             g._numAnswer = 42;
-            g._txtShowNum = Label("Show", R, 300, 600, "0");
-            g._question = New("Question", R);
-            (g._answer = New("Answer", R)).SetActive(false);
-            foreach (string n in new[] { "0", "1", "2", "4" }) Btn(n, R).onClick.AddListener(g.Btn_Number);
-            Btn("Ok", R).onClick.AddListener(g.Btn_Ok);
+            g._txtShowNum = Label("Show", Root, 300, 600, "0");
+            g._question = New("Question", Root);
+            (g._answer = New("Answer", Root)).SetActive(false);
+            foreach (string n in new[] { "0", "1", "2", "4" }) Btn(n, Root).onClick.AddListener(g.Btn_Number);
+            Btn("Ok", Root).onClick.AddListener(g.Btn_Ok);
         });
         Clicks("0", "4", "1");
         Assert.Equal("41", p._txtShowNum.text);
@@ -232,14 +231,14 @@ public class MechanicsTests : GameTest
         {
             g._strAnswer = "B";
             g._answer = new[] { "A", "B" };
-            g._txtShow = new[] { Label("L0", R, 200, 300), Label("L1", R, 400, 300) };
-            Btn("Opt0", R).onClick.AddListener(() => g.Btn_Ok(0));
-            Btn("Opt1", R).onClick.AddListener(() => g.Btn_Ok(1));
+            g._txtShow = new[] { Label("L0", Root, 200, 300), Label("L1", Root, 400, 300) };
+            Btn("Opt0", Root).onClick.AddListener(() => g.Btn_Ok(0));
+            Btn("Opt1", Root).onClick.AddListener(() => g.Btn_Ok(1));
         });
         Clicks("Opt0");
         Assert.Equal("B", p._txtShow[1].text);
         Assert.True(Game._checkFalse);
-        Near(V(200, 300), GameObject.Find("EffectWrong(Clone)").transform.position);
+        Near(At(200, 300), GameObject.Find("EffectWrong(Clone)").transform.position);
         Clicks("Opt1");
         Assert.True(Game._checkComplete);
     }
@@ -249,15 +248,15 @@ public class MechanicsTests : GameTest
     {
         var f = Level<FindObjects>(g =>
         {
-            g._arrObject = new[] { Thing("F0", R, -1, 0), Thing("F1", R, 1, 0) };
+            g._arrObject = new[] { Thing("F0", Root, -1, 0), Thing("F1", Root, 1, 0) };
             foreach (GameObject o in g._arrObject) Thing("Mark", o.transform, 0, 3, false).SetActive(false);
             g._arrObjectShowTop = new GameObject[0];
         });
-        Tap(V(-1, 0));
-        Tap(V(-1, 0));
+        Tap(At(-1, 0));
+        Tap(At(-1, 0));
         Assert.True(f._arrObject[0].transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(1, f._numObject);
-        Tap(V(1, 0));
+        Tap(At(1, 0));
         Assert.True(Game._checkComplete);
     }
 
@@ -265,7 +264,6 @@ public class MechanicsTests : GameTest
     public void CigaretteFadesInFiveClicks()
     {
         var c = Play<Cigarette>(() => { GameObject g = Thing("Cigarette", null, 0, 0); g.AddComponent<Cigarette>(); return g; });
-        Host.Frame();
         for (int i = 0; i < 4; i++) Tap(Vector2.zero);
         Assert.False(Game._checkComplete);
         Tap(Vector2.zero);
@@ -276,11 +274,11 @@ public class MechanicsTests : GameTest
     [Fact]
     public void WireConnectedByTwoFingers()
     {
-        Level<WireConnection>(g => { g._firstWire = Thing("W1", R, -1, 0, false); g._secondWire = Thing("W2", R, 1, 2, false); });
-        Fingers(V(1, 2), V(0, 0));
-        Press(V(1, 2));
+        Level<WireConnection>(g => { g._firstWire = Thing("W1", Root, -1, 0, false); g._secondWire = Thing("W2", Root, 1, 2, false); });
+        Fingers(At(1, 2), At(0, 0));
+        Press(At(1, 2));
         Assert.False(Game._checkComplete);
-        Fingers(V(1, 2), V(-1, 0));
+        Fingers(At(1, 2), At(-1, 0));
         Host.Frame();
         Assert.True(Game._checkComplete);
     }
@@ -296,14 +294,13 @@ public class MechanicsTests : GameTest
             peg.AddComponent<AnswerManagers>();
             g._objectDone = Host.Prefab(peg);
         });
-        Host.Frame();
         GameObject[,] a = t._arrObject;
         Func<int> pegs = () => a.Cast<GameObject>().Count(o => o.activeSelf);
         Assert.Equal(19, pegs());
-        Drag(V(0, -2), V(1, -4));
-        Near(V(0, -2), P(a[2, 2]));
+        Drag(At(0, -2), At(1, -4));
+        Near(At(0, -2), Pos(a[2, 2]));
         Assert.Equal(19, pegs());
-        Drag(V(-1, -4), V(1, -4));
+        Drag(At(-1, -4), At(1, -4));
         Assert.Equal(18, pegs());
         Assert.False(a[1, 0].activeSelf || a[2, 0].activeSelf);
         Assert.True(a[3, 0].activeSelf);
@@ -317,12 +314,11 @@ public class MechanicsTests : GameTest
             g._maxValue = 2;
             g._arrSprite = new[] { Blank(), Blank(), Blank(), Blank() };
             g._Sprite = Host.Prefab(Thing("Tile", null, 0, 0));
+            UnityEngine.Random.InitState(1); // a shuffle that can be solved: 01 10 / 00 _
         });
-        UnityEngine.Random.InitState(1); // a shuffle that can be solved: 01 10 / 00 _
-        Host.Frame();
-        foreach (Vector2 w in new[] { V(-1, 1), V(0, 1), V(-1, 1), V(-1, 0) }) Tap(w);
+        foreach (Vector2 w in new[] { At(-1, 1), At(0, 1), At(-1, 1), At(-1, 0) }) Tap(w);
         Assert.False(s._arrPicture[1, 1].activeSelf);
-        Tap(V(0, 0));
+        Tap(At(0, 0));
         Assert.True(s._arrPicture[1, 1].activeSelf);
     }
 

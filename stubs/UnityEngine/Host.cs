@@ -76,17 +76,17 @@ namespace UnityEngine
             for (float t = 0; t < seconds; t += deltaTime) Frame(deltaTime);
         }
 
-        /// <summary>One frame: physics, mouse and pointer events, Start and Update, invokes and coroutines, OnGUI, destroys, a level load.</summary>
+        /// <summary>One frame: Start, physics, mouse and pointer events, Update, invokes and coroutines, OnGUI, destroys, a level load.</summary>
         public static void Frame(float deltaTime = 1f / 60f)
         {
             Time.Advance(deltaTime);
             Input.NextFrame();
-            Physics2D.Step(deltaTime);
-            MouseEvents();
-            PointerEvents();
             for (List<MonoBehaviour> waiting; (waiting = Live().Where(b => !b.started).ToList()).Count > 0;)
                 foreach (MonoBehaviour b in waiting)
                     if (!b.started && b.live) { b.started = true; b.Send("Start"); }
+            Physics2D.Step(deltaTime);
+            MouseEvents();
+            PointerEvents();
             foreach (MonoBehaviour b in Live())
                 if (b.started && b.live && b.enabled && b.gameObject.activeInHierarchy) b.Send("Update");
             foreach (Call c in invokes.Where(c => c.due <= Time.time).OrderBy(c => c.due).ToArray())
