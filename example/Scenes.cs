@@ -79,7 +79,6 @@ public static class Scenes
         SoundManager sound = New("SoundManager").AddComponent<SoundManager>();
         sound._musicSource = sound.gameObject.AddComponent<AudioSource>();
         sound._musicSource.clip = new AudioClip { name = "music" };
-        sound._musicSource.loop = true;
         sound._soundSource = sound.gameObject.AddComponent<AudioSource>();
         sound._clickClip = new AudioClip { name = "click" };
 

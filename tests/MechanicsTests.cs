@@ -39,6 +39,7 @@ public class MechanicsTests : GameTest
         foreach (int k in new[] { 8, 0, 7, 5, 4 }) Tap(cell(k));
         Assert.Equal("XXX--O-OO", board());
         Assert.True(Game._checkFalse && line.enabled && line.material.color == Color.red);
+        Assert.Equal((cell(0), cell(2)), ((Vector2)line.GetPosition(0), (Vector2)line.GetPosition(1)));
         Host.Run(0.5f);
         Assert.Equal("---------", board());
         Assert.False(line.enabled);

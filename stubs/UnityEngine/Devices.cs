@@ -65,7 +65,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop;
+        public bool mute;
         public List<AudioClip> played = new List<AudioClip>();
         public void Play() { played.Add(clip); }
         public void PlayOneShot(AudioClip clip) { played.Add(clip); }

@@ -151,10 +151,10 @@ namespace UnityEngine
 
         static void PointerEvents()
         {
-            var data = new PointerEventData { position = Input.mousePosition };
+            var data = new PointerEventData();
             if (Input.GetMouseButtonDown(0))
             {
-                GameObject hit = objects.LastOrDefault(g => g.activeInHierarchy && g.transform is RectTransform rt && rt.Contains(data.position)
+                GameObject hit = objects.LastOrDefault(g => g.activeInHierarchy && g.transform is RectTransform rt && rt.Contains(Input.mousePosition)
                     && g.components.OfType<UI.Graphic>().Any(gr => gr.raycastTarget));
                 Handler<IPointerDownHandler>(hit)?.OnPointerDown(data);
                 dragHandler = Handler<IDragHandler>(hit);
@@ -224,7 +224,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }

@@ -142,6 +142,5 @@ namespace UnityEngine
         static System.Random random = new System.Random(0);
         public static void InitState(int seed) { random = new System.Random(seed); }
         public static int Range(int min, int max) { return min >= max ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 }

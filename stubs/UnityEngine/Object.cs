@@ -41,7 +41,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true, asset, keep;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -69,7 +68,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) return t;
             return default(T);
         }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {

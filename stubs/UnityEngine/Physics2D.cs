@@ -94,7 +94,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public class Rigidbody2D : Component
@@ -108,7 +107,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public Transform transform { get { return collider ? collider.transform : null; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
@@ -126,7 +124,7 @@ namespace UnityEngine
         /// <summary>A zero direction is a point test: every enabled collider of an active object holding the origin.</summary>
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return Colliders().Where(c => c.Contains(origin)).Select(c => new RaycastHit2D { collider = c, point = origin }).ToArray();
+            return Colliders().Where(c => c.Contains(origin)).Select(c => new RaycastHit2D { collider = c }).ToArray();
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)

@@ -21,10 +21,7 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 
-    public class PointerEventData
-    {
-        public Vector2 position;
-    }
+    public class PointerEventData { }
 
     public class EventSystem
     {
@@ -40,7 +37,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public bool raycastTarget = true;
-        public Color color = Color.white;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
