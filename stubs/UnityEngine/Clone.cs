@@ -43,7 +43,7 @@ namespace UnityEngine
                 map[c] = copy;
             }
             go.transform = (Transform)map[source.transform];
-            typeof(Transform).GetField("children", Fields).SetValue(go.transform, new List<Transform>());
+            go.transform.children = new List<Transform>();
             go.transform.parentTransform = parent;
             if (parent != null) parent.children.Add(go.transform);
             foreach (Transform child in source.transform.children) CopyTree(child.gameObject, go.transform, map);
