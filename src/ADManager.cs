@@ -138,6 +138,7 @@ public class ADManager : MonoBehaviour
                 if (insertcount >= inserttime)
                 {
                     insertcount = 0;
+                    showInsert();
                 }
             }
         }

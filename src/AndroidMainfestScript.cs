@@ -114,7 +114,7 @@ public class AndroidMainfestScript
 
                             fline[i] = fline[i].Replace(sss[1], rpconent);
                         }
-                        else if (fline[i] != "")
+                        else if (!sss[0].Equals("    Android"))
                         {
 
                             fline[i] = fline[i].Replace(sss[1], rpconent);

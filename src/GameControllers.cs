@@ -87,9 +87,10 @@ public class GameControllers : MonoBehaviour
 
     IEnumerator ButtonAnimProcess(Transform button)
     {
-        button.localScale = Vector3.one * 0.9f;
+        Vector3 scale = button.localScale;
+        button.localScale = scale * 0.9f;
         yield return new WaitForSeconds(0.1f);
-        button.localScale = Vector3.one;
+        button.localScale = scale;
     }
 
     /// <summary>

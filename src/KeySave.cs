@@ -1,5 +1,5 @@
 /*
- * Holds the player-prefs key names used for saved progress, help, language, music and sound settings.
+ * Holds the player-prefs key names used for saved progress, help and language settings.
  */
 using UnityEngine;
 
@@ -9,7 +9,5 @@ public class KeySave
     public static readonly string levelPlay = "levelPlay";
     public static readonly string KeyHelp = "KeyHelp";
     public static readonly string KeyLanguage = "KeyLanguage";
-    public static readonly string KeyMusic = "KeyMusic";
-    public static readonly string KeySound = "KeySound";
     
 }

@@ -21,6 +21,10 @@ public class LevelScript_79 : MonoBehaviour
                     _State = Object_State.Idle;
                 }
                 ObjectControl();
+                if (Vector2.Distance(transform.position, _objectDone.transform.position) < 0.5f)
+                {
+                    Done();
+                }
             }
             
         }

@@ -1,6 +1,6 @@
 /*
- * Plays the music and the click sound and keeps both switches, across scenes and restarts, under
- * KeySave keys. A second instance, from a scene loaded later, removes itself.
+ * Plays the music and the click sound and keeps both switches, on at start, across scenes; they are
+ * not saved. A second instance, from a scene loaded later, removes itself.
  */
 using UnityEngine;
 
@@ -21,8 +21,8 @@ public class SoundManager : MonoBehaviour
         }
         Instance = this;
         DontDestroyOnLoad(gameObject);
-        ChangeIsMusic(PlayerPrefs.GetInt(KeySave.KeyMusic, 1) == 1);
-        ChangeIsSound(PlayerPrefs.GetInt(KeySave.KeySound, 1) == 1);
+        ChangeIsMusic(true);
+        ChangeIsSound(true);
         _musicSource.Play();
     }
 
@@ -37,15 +37,11 @@ public class SoundManager : MonoBehaviour
     public void ChangeIsMusic(bool isMusic)
     {
         _musicSource.mute = !isMusic;
-        PlayerPrefs.SetInt(KeySave.KeyMusic, isMusic ? 1 : 0);
-        PlayerPrefs.Save();
     }
 
     public void ChangeIsSound(bool isSound)
     {
         _isSound = isSound;
         _soundSource.mute = !isSound;
-        PlayerPrefs.SetInt(KeySave.KeySound, isSound ? 1 : 0);
-        PlayerPrefs.Save();
     }
 }

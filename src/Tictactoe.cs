@@ -1,7 +1,7 @@
 /*
  * Runs a 3x3 tic-tac-toe board made from the first nine child sprites of this object, read row by
  * row. Releasing a tap over an empty cell places an O. The computer then answers with an X in the
- * first empty cell in reading order, and every row and column is checked for three alike. A
+ * first empty cell in reading order, and every row, column and diagonal is checked for three alike. A
  * completed line is drawn with the LineRenderer, blocks input through _ischeck and is reported to
  * GameControllers; an X line also restores the starting layout half a second later. Two fingers
  * held on a paired set of GroupSameTimeClick cells place two O marks at once, with no X reply.
@@ -65,6 +65,7 @@ public class Tictactoe : MonoBehaviour
                 _isSpawn = false;
                 SpawnX();
                 CheckColAndLine();
+                CheckDiagonal();
             }
 
         }
@@ -83,6 +84,7 @@ public class Tictactoe : MonoBehaviour
                 SpanwO(GroupSameTimeClick[0].transform.position);
                 SpanwO(GroupSameTimeClick[1].transform.position);
                 CheckColAndLine();
+                CheckDiagonal();
             }
             if (Vector2.Distance(GroupSameTimeClick[2].transform.position, worldPos1) < 0.5f && Vector2.Distance(GroupSameTimeClick[3].transform.position, worldPos2) < 0.5f
                 || Vector2.Distance(GroupSameTimeClick[2].transform.position, worldPos2) < 0.5f && Vector2.Distance(GroupSameTimeClick[3].transform.position, worldPos1) < 0.5f)
@@ -90,6 +92,7 @@ public class Tictactoe : MonoBehaviour
                 SpanwO(GroupSameTimeClick[2].transform.position);
                 SpanwO(GroupSameTimeClick[3].transform.position);
                 CheckColAndLine();
+                CheckDiagonal();
             }
             _isSpawn = false;
         }
@@ -222,6 +225,14 @@ public class Tictactoe : MonoBehaviour
                 }
 
             }
+        }
+        if (_checkDiagonalOne == "XXX" || _checkDiagonalOne == "OOO")
+        {
+            ShowLine(_arrSpriteRenderer[0, 0].transform.position, _arrSpriteRenderer[2, 2].transform.position, _checkDiagonalOne == "OOO");
+        }
+        if (_checkDiagonalTwo == "XXX" || _checkDiagonalTwo == "OOO")
+        {
+            ShowLine(_arrSpriteRenderer[0, 2].transform.position, _arrSpriteRenderer[2, 0].transform.position, _checkDiagonalTwo == "OOO");
         }
     }
     /// <summary>

@@ -49,10 +49,12 @@ public class AdTests : GameTest
         Host.Run(1.1f);
         new GameObject("InertEnable").AddComponent<InertEnable>();
         Assert.Equal(4, Calls("showInsert"));
+        Host.Run(60f);
+        Assert.Equal(5, Calls("showInsert"));
         ad.ggtype = 0;
         Host.Run(1.1f);
         ad.showInsert();
-        Assert.Equal(4, Calls("showInsert"));
+        Assert.Equal(5, Calls("showInsert"));
     }
 
     class Callback : ADCallback

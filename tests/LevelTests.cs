@@ -402,13 +402,17 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L79_HeldButtonMoves()
+    public void L79_HeldButtonsMoveOntoDone()
     {
-        var s = PlayLevel<LevelScript_79>(s => Thing("Btn_Next", 1, -3));
+        var s = PlayLevel<LevelScript_79>(s => { Thing("Btn_Next", 1, -3); Thing("Btn_Up", -1, -3); s._objectDone = Scenes.Thing("Done", null, 1, 1); });
         Player.Press(At(1, -3));
         Frames(29);
         Player.Release();
         Frames(10);
         Near(At(1, 0), s.transform.position);
+        Assert.False(Win);
+        Player.Press(At(0, -3));
+        Frames(20);
+        Assert.True(Win);
     }
 }

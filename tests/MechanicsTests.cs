@@ -43,6 +43,9 @@ public class MechanicsTests : GameTest
         Host.Run(0.5f);
         Assert.Equal("---------", board());
         Assert.False(line.enabled);
+        foreach (int k in new[] { 0, 3, 5, 7 }) Tap(cell(k));
+        Assert.Equal((cell(2), cell(6)), ((Vector2)line.GetPosition(0), (Vector2)line.GetPosition(1)));
+        Host.Run(0.6f);
 
         Fingers(cell(5), cell(2));
         Tap(At(0, -3));
@@ -176,8 +179,11 @@ public class MechanicsTests : GameTest
     public void BtnProcess1StepsClampsAndClears()
     {
         var p = Play<BtnProcess_1>(Levels[0]);
+        Transform prev = Find<Button>("Prev").transform;
+        prev.localScale = Vector3.one * 1.2f;
         Clicks("Prev");
         Assert.Equal("0", p._txtShowNum.text);
+        Assert.Equal(Vector3.one * 1.2f, prev.localScale);
         Clicks("Next", "Next", "Next");
         Assert.Equal("3", p._txtShowNum.text);
         Clicks("Clear", "Ok");

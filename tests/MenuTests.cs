@@ -73,14 +73,17 @@ public class MenuTests : GameTest
         Assert.False(sound._musicSource.mute);
         Assert.Equal(clicks, sound._soundSource.played.Count);
         Click("OffMusic");
+        Click("Level0");
+        Host.Frame();
+        Assert.Equal("GamePlay", Application.loadedLevelName);
+        Assert.True(SoundManager.Instance._musicSource.mute && SoundManager.Instance._soundSource.mute);
 
         Host.Reset();
         Menu();
         sound = Player.Find<SoundManager>("SoundManager");
-        Assert.True(sound._musicSource.mute && sound._soundSource.mute);
+        Assert.False(sound._musicSource.mute || sound._soundSource.mute);
         Click("ShowSetting");
-        Click("OnSound");
-        Assert.Single(sound._soundSource.played);
+        Assert.Equal(GameObject.Find("OnMusic").transform.position, GameObject.Find("ChoiceMusic").transform.position);
         Assert.Equal(GameObject.Find("OnSound").transform.position, GameObject.Find("ChoiceSound").transform.position);
     }
 

@@ -115,7 +115,8 @@ public class ToolsTests : GameTest
                 "<meta-data android:name=\"Package_Name\" android:value=\"com.old\"/>",
                 "<meta-data android:name=\"UMENG_APPKEY\" android:value=\"oldkey\"/>" });
             File.WriteAllLines(settings, new[] { "  companyName: Old Co", "  productName: Old", "  bundleVersion: 0.9",
-                "  applicationIdentifier:", "    Android: com.old", "  AndroidBundleVersionCode: 7" });
+                "  applicationIdentifier:", "    Android: com.old", "  AndroidBundleVersionCode: 7",
+                "  scriptingBackend:", "    Android: 1" });
             AndroidMainfestScript tool = AndroidMainfestScript.getInstance();
             tool.init_pkg_value("com.new", "newkey");
             tool.init_pkg_value1("New", "New Co", "com.new");
@@ -124,7 +125,8 @@ public class ToolsTests : GameTest
                 "<meta-data android:name=\"Package_Name\" android:value=\"com.new\"/>",
                 "<meta-data android:name=\"UMENG_APPKEY\" android:value=\"newkey\"/>" }, File.ReadAllLines(manifest));
             Assert.Equal(new[] { "  companyName: New Co", "  productName: New", "  bundleVersion: 1.0",
-                "  applicationIdentifier:", "    Android: com.new", "  AndroidBundleVersionCode: 1" }, File.ReadAllLines(settings));
+                "  applicationIdentifier:", "    Android: com.new", "  AndroidBundleVersionCode: 1",
+                "  scriptingBackend:", "    Android: 1" }, File.ReadAllLines(settings));
         });
     }
 
