@@ -144,7 +144,7 @@ public class ADManager : MonoBehaviour
         }
 
         List<System.Action> timeacblist = new List<System.Action>(times.Keys);
-        for (int i = 0; i < times.Count; i++)
+        for (int i = 0; i < timeacblist.Count; i++)
         {
             System.Action ac = timeacblist[i];
             float t = times[timeacblist[i]];
@@ -250,6 +250,7 @@ public class ADManager : MonoBehaviour
     public void showVideo(ADCallback adc, int index)
     {
         action = null;
+        falsecb = null;
         print("==showVideo==");
         ADIndex = index;
         adcallback = adc;
@@ -273,6 +274,7 @@ public class ADManager : MonoBehaviour
     {
         action = action1;
         this.falsecb = falsecb;
+        adcallback = null;
         if (ggtype == 0)
         {
             onVideoComplete();

@@ -241,7 +241,7 @@ public class AutoSpriteSlicer : MonoBehaviour
     /// </summary>
     private void RandomNum()
     {
-        if (_index < transform.childCount - 1)
+        if (_index < transform.childCount)
         {
             int tempRd = UnityEngine.Random.Range(0, transform.childCount);
 
@@ -262,9 +262,26 @@ public class AutoSpriteSlicer : MonoBehaviour
     private void RandomPos()
     {
         _index = 0;
-        while (_index < transform.childCount - 1)
+        while (_index < transform.childCount)
         {
             RandomNum();
+        }
+
+        // With the gap in its home corner only an even number of inversions can be solved, so an
+        // odd layout swaps its first two tiles.
+        int inversions = 0;
+        for (int j = 0; j < _tempRd.Length; j++)
+        {
+            for (int k = j + 1; k < _tempRd.Length; k++)
+            {
+                if (_tempRd[j] > _tempRd[k]) inversions++;
+            }
+        }
+        if (inversions % 2 == 1)
+        {
+            int temp = _tempRd[0];
+            _tempRd[0] = _tempRd[1];
+            _tempRd[1] = temp;
         }
 
         for (int j = 0; j < _arrPos.Length; j++)
@@ -285,6 +302,7 @@ public class AutoSpriteSlicer : MonoBehaviour
         {
             //khởi tạo vị trí thông qua vị trí trên component transform
             _arrPos[j] = transform.GetChild(j).transform.position;
+            _tempRd[j] = -1;
         }
 
         RandomPos();

@@ -24,7 +24,7 @@ public class BtnProcess_3 : MonoBehaviour
 		string s = _txtShowNum.text + _num;
 		// Appending and re-parsing drops a leading zero: "0" plus 7 gives "07", which is shown as
 		// "7".
-		_txtShowNum.text = int.Parse(s).ToString();
+		if (int.TryParse(s, out int n)) _txtShowNum.text = n.ToString();
 	}
 	public void Btn_Number()
 	{

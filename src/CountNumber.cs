@@ -101,6 +101,7 @@ public class CountNumber : RandomAnswers {
                     else if (_count == _maxCount)
                     {
                         GameControllers.Instance.EffectCheck(false,Vector2.zero,true);
+                        CancelInvoke("RestartLevel");
                         Invoke("RestartLevel", 0.5f);
                     }
                 }

@@ -43,21 +43,21 @@ public class LevelScript_19 : MonoBehaviour
                     {
                         if(Vector2.Distance(_Monkey.transform.position, _tempVec) < 0.5f)
                         {
-                            idMonkey = i;
+                            idMonkey = _tempTouch.fingerId;
                             _canMoveMonkey = false;
                         }
                         if (Vector2.Distance(_Pony.transform.position, _tempVec) < 0.5f)
                         {
-                            idPony = i;
+                            idPony = _tempTouch.fingerId;
                             _canMovePony = false;
                         }
                     }
                 }
-                if(!_canMoveMonkey && Input.touches[idMonkey].phase == TouchPhase.Ended)
+                if(!_canMoveMonkey && System.Array.Find(Input.touches, t => t.fingerId == idMonkey).phase == TouchPhase.Ended)
                 {
                     _canMoveMonkey = true;
                 }
-                if (!_canMovePony && Input.touches[idPony].phase == TouchPhase.Ended)
+                if (!_canMovePony && System.Array.Find(Input.touches, t => t.fingerId == idPony).phase == TouchPhase.Ended)
                 {
                     _canMovePony = true;
                 }

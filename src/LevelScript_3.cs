@@ -30,7 +30,7 @@ public class LevelScript_3 : MonoBehaviour
 
             if (Input.GetMouseButtonUp(0))
             {
-                if(_currentObject != null)
+                if(_currentObject != null && _listobject.transform.childCount > 1)
                 {
                     SpriteRenderer _spr = _currentObject.GetComponent<SpriteRenderer>();
                     _spr.sortingOrder -= 5;

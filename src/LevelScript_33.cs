@@ -93,6 +93,8 @@ public class LevelScript_33 : MonoBehaviour
         }
         UiControllers.Instance.CanDrag_TxtQuestion(true);
         _iceSpriteRenderer = _ice.GetComponent<SpriteRenderer>();
+        _iceSpriteRenderer.color = new Color(_iceSpriteRenderer.color.r, _iceSpriteRenderer.color.g,
+                                            _iceSpriteRenderer.color.b, 1f);
         _ice.SetActive(true);
     }
 

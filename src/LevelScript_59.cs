@@ -24,7 +24,7 @@ public class LevelScript_59 : MonoBehaviour
             if (_count > 0)
             {
                 _time += Time.deltaTime;
-                if (_count > 3)
+                if (_count > 3 || _time >= 1f)
                 {
                     if (_time < 1f)
                     {

@@ -186,11 +186,11 @@ public class MenuControl : MonoBehaviour
                 // Aims the list about six levels before the highest one won, on the last pass once
                 // every button exists. The cast makes the division floating point: MaxLevel 60 and
                 // MaxLevelWin 18 give temp 0.2 and value 0.8. Under six wins temp is negative and
-                // forced to 1, which gives value 0.
+                // forced to 0, which gives value 1, the top of the list with the first levels.
                 float temp = (float)(MaxLevelWin - 6) / MaxLevel;
                 if (temp < 0 || temp > 1)
                 {
-                    temp = 1f;
+                    temp = temp < 0 ? 0f : 1f;
                 }
                 float VL = 1 - temp;
                 scrollVertical.value = VL;

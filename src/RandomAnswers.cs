@@ -26,7 +26,7 @@ public class RandomAnswers : MonoBehaviour
 
     void RandomNum()
     {
-        if (_indexRd < _listAnswer.transform.childCount - 1)
+        if (_indexRd < _listAnswer.transform.childCount)
         {
             int rd = UnityEngine.Random.Range(0, _listAnswer.transform.childCount);
 
@@ -45,7 +45,7 @@ public class RandomAnswers : MonoBehaviour
     public void RandomPos()
     {
         _indexRd = 0;
-        while (_indexRd < (_listAnswer.transform.childCount - 1))
+        while (_indexRd < _listAnswer.transform.childCount)
         {
             RandomNum();
         }
@@ -64,6 +64,7 @@ public class RandomAnswers : MonoBehaviour
         for (int i = 0; i < _arrPos.Length; i++)
         {
             _arrPos[i] = _listAnswer.transform.GetChild(i).transform.position;
+            _tempRd[i] = -1;
         }
 
         RandomPos();

@@ -34,7 +34,7 @@ public class WhackAMole : MonoBehaviour
                 if (GameControllers.Instance._curentObject.name.Equals(_mole.name))
                 {
                     // While the mole is held and dragged faster than 0.1, its sorting order is
-                    // raised by 5 so it draws above the holes; the < 5 and > 5 checks stop it from
+                    // raised by 5 so it draws above the holes; the < 5 and >= 5 checks stop it from
                     // stacking on repeated frames, assuming it starts below 5.
                     if (Input.GetMouseButton(0) && GameControllers.Instance.GetSpeedMouseDrag() > 0.1f && moleSprite.sortingOrder < 5)
                     {
@@ -42,7 +42,7 @@ public class WhackAMole : MonoBehaviour
                     }
                     if (Input.GetMouseButtonUp(0))
                     {
-                        if (moleSprite.sortingOrder > 5)
+                        if (moleSprite.sortingOrder >= 5)
                         {
                             moleSprite.sortingOrder -= 5;
                         }

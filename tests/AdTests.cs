@@ -82,6 +82,10 @@ public class AdTests : GameTest
         ad.showVideo(() => rewards++, () => failures++);
         ad.onVideoClose();
         Assert.Equal((1, 1), (rewards, failures));
+        Assert.Equal("complete7 show7 failed7 close7", callback.log);
+        ad.showVideo(callback, 8);
+        ad.onVideoFailed();
+        Assert.Equal((1, 1), (rewards, failures));
 
         Host.Reset();
         Scenes.Region = ADManager.gnhw.CN;

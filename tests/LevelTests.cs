@@ -21,7 +21,7 @@ public class LevelTests : GameTest
         return o;
     }
     static Vector2 At(float x, float y) => new Vector2(x, y);
-    static Touch Finger(float x, float y) => new Touch { position = At(x, y) };
+    static Touch Finger(float x, float y, int id = 0, TouchPhase phase = TouchPhase.Began) => new Touch { position = At(x, y), fingerId = id, phase = phase };
     static void Frames(int n) { while (n-- > 0) Host.Frame(); }
     static void Tap(float x, float y) => Player.Tap(At(x, y));
     static void Drag(float x, float y, float x2, float y2) => Player.Drag(At(x, y), At(x2, y2));
@@ -131,12 +131,15 @@ public class LevelTests : GameTest
         Assert.True(Game._checkFalse);
         Host.Run(1);
         Assert.Equal("Start", s._txtShowButton.text);
-        Input.touches = new[] { Finger(100, 600), Finger(100, 500) };
+        Input.touches = new[] { Finger(100, 600), Finger(100, 500, 1) };
         Player.Click(go);
         Host.Run(3);
+        Input.touches = new[] { Finger(100, 600, 0, TouchPhase.Ended), Finger(100, 500, 1, TouchPhase.Stationary) };
+        Host.Frame();
+        Input.touches = new[] { Finger(100, 500, 1, TouchPhase.Stationary) };
         for (int i = 0; i < 3; i++) Player.Click(go);
         Assert.True(Win);
-        Assert.True(s._Pony.transform.position.x < -1.9f);
+        Assert.True(s._Pony.transform.position.x < -1.9f && s._Monkey.transform.position.x > -2f);
     }
 
     [Fact]

@@ -173,6 +173,13 @@ public class MechanicsTests : GameTest
         Host.Run(0.2f);
         Assert.NotEqual(1, xs()[0]);
         Assert.Equal(new float[] { -1, 0, 1 }, xs().OrderBy(x => x));
+        var firstAnswerSpots = Enumerable.Range(0, 10).Select(k =>
+        {
+            for (int i = 0; i < 3; i++) list.GetChild(i).position = At(i - 1, 0);
+            r.InIt();
+            return xs()[0];
+        });
+        Assert.Equal(3, firstAnswerSpots.Distinct().Count());
     }
 
     [Fact]
@@ -321,12 +328,33 @@ public class MechanicsTests : GameTest
             g._maxValue = 2;
             g._arrSprite = new[] { Blank(), Blank(), Blank(), Blank() };
             g._Sprite = Host.Prefab(Thing("Tile", null, 0, 0));
-            UnityEngine.Random.InitState(1); // a shuffle that can be solved: 01 10 / 00 _
+            UnityEngine.Random.InitState(2); // a shuffle that can be solved: 01 10 / 00 _
         });
         foreach (Vector2 w in new[] { At(-1, 1), At(0, 1), At(-1, 1), At(-1, 0) }) Tap(w);
         Assert.False(s._arrPicture[1, 1].activeSelf);
         Tap(At(0, 0));
         Assert.True(s._arrPicture[1, 1].activeSelf);
+    }
+
+    [Fact]
+    public void SlidingTilesShuffledSolvablyWithFirstTileAnywhere()
+    {
+        var firstTileSpots = new System.Collections.Generic.HashSet<Vector2>();
+        for (int seed = 0; seed < 8; seed++)
+        {
+            var s = Level<AutoSpriteSlicer>(g =>
+            {
+                g._arrSprite = Enumerable.Range(0, 9).Select(i => Blank()).ToArray();
+                g._Sprite = Host.Prefab(Thing("Tile", null, 0, 0));
+                UnityEngine.Random.InitState(seed);
+            });
+            // Home order of the tiles read row by row; an odd number of inversions cannot be solved.
+            int[] order = Enumerable.Range(0, 8).Select(s.transform.GetChild).OrderBy(t => -t.position.y).ThenBy(t => t.position.x)
+                .Select(t => (t.name[0] - '0') * 3 + t.name[1] - '0').ToArray();
+            Assert.Equal(0, Enumerable.Range(0, 8).Sum(j => order.Skip(j).Count(k => k < order[j])) % 2);
+            firstTileSpots.Add(Pos(s._arrPicture[0, 0]));
+        }
+        Assert.True(firstTileSpots.Count > 1);
     }
 
     [Fact]

@@ -24,7 +24,7 @@ public class MenuTests : GameTest
     {
         Menu();
         Assert.Equal("3", Label("Key"));
-        Assert.Equal(0f, Player.Find<Scrollbar>("Scrollbar").value);
+        Assert.Equal(1f, Player.Find<Scrollbar>("Scrollbar").value);
         PlayerPrefs.SetInt(KeySave.levelWin, 8);
         Scenes.Levels = Enumerable.Repeat(Scenes.Levels[0], 10).ToArray();
         Menu();
