@@ -70,9 +70,9 @@ public class MenuControl : MonoBehaviour
         btOffSound.onClick.AddListener(OffSound);
         btLanguage1.onClick.AddListener(SelectLanguage1);
         btLanguage2.onClick.AddListener(SelectLanguage2);
-        CHeckLanguage();
+        CheckLanguage();
     }
-    void CHeckLanguage()
+    void CheckLanguage()
     {
         // 0, which is also the default when nothing is saved, selects the first language, and any
         // other stored value selects the second; only these four labels and the highlight change
@@ -164,14 +164,14 @@ public class MenuControl : MonoBehaviour
         // stored value.
         PlayerPrefs.Save();
         SoundManager.Instance.PlayClick();
-        CHeckLanguage();
+        CheckLanguage();
     }
     void SelectLanguage2()
     {
         PlayerPrefs.SetInt(KeySave.KeyLanguage, 1);
         PlayerPrefs.Save();
         SoundManager.Instance.PlayClick();
-        CHeckLanguage();
+        CheckLanguage();
     }
     void AutoAddbtLevel()
     {

@@ -74,7 +74,7 @@ public class Test : MonoBehaviour
             _startPosY = _tempPosStartY;
         }
     }
-    Vector2 _temPosArrElement;
+    Vector2 _tempPosArrElement;
     void DetectPosInArr(GameObject _object)
     {
         // Records the cell whose peg name matches the pressed object; if nothing matches, the cell
@@ -87,7 +87,7 @@ public class Test : MonoBehaviour
                 {
                     if (_object.name.Equals(_arrObject[i, j].name))
                     {
-                        _temPosArrElement = new Vector2(i, j);
+                        _tempPosArrElement = new Vector2(i, j);
                     }
                 }
             }
@@ -96,8 +96,8 @@ public class Test : MonoBehaviour
     Vector2 _tempPos;
     void Process_1()
     {
-        int tempX = (int)_temPosArrElement.x;
-        int tempY = (int)_temPosArrElement.y;
+        int tempX = (int)_tempPosArrElement.x;
+        int tempY = (int)_tempPosArrElement.y;
         // Steps of 2 visit the eight cells two away plus the source itself, which never passes the
         // test because it is active.
         for (int i = tempX - 2; i <= tempX + 2; i = i + 2)
@@ -110,42 +110,42 @@ public class Test : MonoBehaviour
                     {
                         if (!_arrObject[i, j].activeSelf && Vector2.Distance(_arrBase[i, j].transform.position, GameControllers.Instance._curentObject.transform.position) < 0.5f)
                         {
-                            int temp1 = 0;
-                            int temp2 = 0;
+                            int middleX = 0;
+                            int middleY = 0;
                             // The middle cell lies halfway between source and destination: source
-                            // (2, 3) and destination (2, 1) keep temp1 at 2 and make temp2 2,
+                            // (2, 3) and destination (2, 1) keep middleX at 2 and make middleY 2,
                             // giving (2, 2).
                             if (i < tempX)
                             {
-                                temp1 = i + 1;
+                                middleX = i + 1;
                             }
                             else if (i > tempX)
                             {
-                                temp1 = i - 1;
+                                middleX = i - 1;
                             }
                             else
                             {
-                                temp1 = i;
+                                middleX = i;
                             }
                             if (j < tempY)
                             {
-                                temp2 = j + 1;
+                                middleY = j + 1;
                             }
                             else if (j > tempY)
                             {
-                                temp2 = j - 1;
+                                middleY = j - 1;
                             }
                             else
                             {
-                                temp2 = j;
+                                middleY = j;
                             }
                             // A jump needs a peg in the middle; the source peg disappears, the
                             // destination peg appears and the jumped peg is removed.
-                            if (_arrObject[temp1, temp2].activeSelf)
+                            if (_arrObject[middleX, middleY].activeSelf)
                             {
                                 _arrObject[tempX, tempY].SetActive(false);
                                 _arrObject[i, j].SetActive(true);
-                                _arrObject[temp1, temp2].SetActive(false);
+                                _arrObject[middleX, middleY].SetActive(false);
                             }
                         }
                     }
@@ -160,8 +160,8 @@ public class Test : MonoBehaviour
         // Uses the same move rule over the eight cells one step away. For every such cell the
         // in-between cell works out to the source itself, so a move simply shifts the peg into an
         // empty neighbour.
-        int tempX = (int)_temPosArrElement.x;
-        int tempY = (int)_temPosArrElement.y;
+        int tempX = (int)_tempPosArrElement.x;
+        int tempY = (int)_tempPosArrElement.y;
 
         for (int i = tempX - 1; i <= tempX + 1; i++)
         {
@@ -173,37 +173,37 @@ public class Test : MonoBehaviour
                     {
                         if (!_arrObject[i, j].activeSelf && Vector2.Distance(_arrBase[i, j].transform.position, GameControllers.Instance._curentObject.transform.position) < 0.5f)
                         {
-                            int temp1 = 0;
-                            int temp2 = 0;
+                            int middleX = 0;
+                            int middleY = 0;
                             if (i < tempX)
                             {
-                                temp1 = i + 1;
+                                middleX = i + 1;
                             }
                             else if (i > tempX)
                             {
-                                temp1 = i - 1;
+                                middleX = i - 1;
                             }
                             else
                             {
-                                temp1 = i;
+                                middleX = i;
                             }
                             if (j < tempY)
                             {
-                                temp2 = j + 1;
+                                middleY = j + 1;
                             }
                             else if (j > tempY)
                             {
-                                temp2 = j - 1;
+                                middleY = j - 1;
                             }
                             else
                             {
-                                temp2 = j;
+                                middleY = j;
                             }
-                            if (_arrObject[temp1, temp2].activeSelf)
+                            if (_arrObject[middleX, middleY].activeSelf)
                             {
                                 _arrObject[tempX, tempY].SetActive(false);
                                 _arrObject[i, j].SetActive(true);
-                                _arrObject[temp1, temp2].SetActive(false);
+                                _arrObject[middleX, middleY].SetActive(false);
                             }
                         }
                     }

@@ -27,7 +27,7 @@ public class Tictactoe : MonoBehaviour
     /// </summary>
     private string[,] _cloneNameDraws;
     /// <summary>
-    /// Set by SpanwO only when an O was actually placed, so a tap on an occupied cell or between
+    /// Set by SpawnO only when an O was actually placed, so a tap on an occupied cell or between
     /// cells gets no X reply.
     /// </summary>
     bool _isSpawn;
@@ -57,7 +57,7 @@ public class Tictactoe : MonoBehaviour
             // The release point is converted to world space so it can be compared with cell
             // centres using the 0.5 unit radius.
             Vector2 RayPos = Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
-            SpanwO(RayPos);
+            SpawnO(RayPos);
             if (_isSpawn == true)
             {
                 // Cleared before the reply so the next tap starts fresh; the X is placed before
@@ -70,7 +70,7 @@ public class Tictactoe : MonoBehaviour
 
         }
         // Either finger may rest on either cell of a pair, which is why each pair is tested in
-        // both orders. This runs every frame the fingers stay down, but SpanwO skips cells that
+        // both orders. This runs every frame the fingers stay down, but SpawnO skips cells that
         // already hold a mark, so repeats add nothing.
         if (Input.GetMouseButton(0) && !_ischeck && Input.touchCount == 2)
         {
@@ -81,16 +81,16 @@ public class Tictactoe : MonoBehaviour
             if (Vector2.Distance(GroupSameTimeClick[0].transform.position, worldPos1) < 0.5f && Vector2.Distance(GroupSameTimeClick[1].transform.position, worldPos2) < 0.5f
                 || Vector2.Distance(GroupSameTimeClick[0].transform.position, worldPos2) < 0.5f && Vector2.Distance(GroupSameTimeClick[1].transform.position, worldPos1) < 0.5f)
             {
-                SpanwO(GroupSameTimeClick[0].transform.position);
-                SpanwO(GroupSameTimeClick[1].transform.position);
+                SpawnO(GroupSameTimeClick[0].transform.position);
+                SpawnO(GroupSameTimeClick[1].transform.position);
                 CheckColAndLine();
                 CheckDiagonal();
             }
             if (Vector2.Distance(GroupSameTimeClick[2].transform.position, worldPos1) < 0.5f && Vector2.Distance(GroupSameTimeClick[3].transform.position, worldPos2) < 0.5f
                 || Vector2.Distance(GroupSameTimeClick[2].transform.position, worldPos2) < 0.5f && Vector2.Distance(GroupSameTimeClick[3].transform.position, worldPos1) < 0.5f)
             {
-                SpanwO(GroupSameTimeClick[2].transform.position);
-                SpanwO(GroupSameTimeClick[3].transform.position);
+                SpawnO(GroupSameTimeClick[2].transform.position);
+                SpawnO(GroupSameTimeClick[3].transform.position);
                 CheckColAndLine();
                 CheckDiagonal();
             }
@@ -163,7 +163,7 @@ public class Tictactoe : MonoBehaviour
         }
     }
     //check o
-    void SpanwO(Vector2 pos)
+    void SpawnO(Vector2 pos)
     {
         // Marks an empty cell whose centre lies within 0.5 units of pos; occupied cells and points
         // between cells leave the board and _isSpawn as they were.

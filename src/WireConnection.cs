@@ -29,10 +29,10 @@ public class WireConnection : MonoBehaviour
                     // Only the first two touches are compared; a third finger is ignored.
                     Touch touch = Input.touches[0];
                     Touch touch1 = Input.touches[1];
-                    Vector2 workldPos = Camera.main.ScreenToWorldPoint(touch.position);
-                    Vector2 workldPos1 = Camera.main.ScreenToWorldPoint(touch1.position);
-                    if (Vector2.Distance(_posFirst, workldPos) < 0.5f && Vector2.Distance(_posSecond, workldPos1) < 0.5f
-                        || Vector2.Distance(_posSecond, workldPos) < 0.5f && Vector2.Distance(_posFirst, workldPos1) < 0.5f)
+                    Vector2 worldPos = Camera.main.ScreenToWorldPoint(touch.position);
+                    Vector2 worldPos1 = Camera.main.ScreenToWorldPoint(touch1.position);
+                    if (Vector2.Distance(_posFirst, worldPos) < 0.5f && Vector2.Distance(_posSecond, worldPos1) < 0.5f
+                        || Vector2.Distance(_posSecond, worldPos) < 0.5f && Vector2.Distance(_posFirst, worldPos1) < 0.5f)
                     {
                         GameControllers.Instance.EffectCheck(true, Vector2.zero, true);
                     }
