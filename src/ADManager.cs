@@ -92,7 +92,6 @@ public class ADManager : MonoBehaviour
         banerobj = transform.Find("Canvas").Find("ADTest").Find("bannerTest").gameObject;
         videoobj = transform.Find("Canvas").Find("ADTest").Find("videoTest").gameObject;
         entergameCenter = transform.Find("Canvas").Find("ADTest").Find("gameCenterDialog").gameObject;
-        var scrrenh = Screen.height;
         var bannerh = banerobj.GetComponent<RectTransform>().rect.height;
         banerobj.transform.position = new Vector3(banerobj.transform.position.x, 0 + bannerh / 2, banerobj.transform.position.z);
         if (isGuoNei)
@@ -147,7 +146,6 @@ public class ADManager : MonoBehaviour
         for (int i = 0; i < timeacblist.Count; i++)
         {
             System.Action ac = timeacblist[i];
-            float t = times[timeacblist[i]];
             times[ac] -= Time.unscaledDeltaTime;
             if (times[timeacblist[i]] <= 0)
             {

@@ -77,10 +77,9 @@ public class AndroidMainfestScript
     public void ReplaceValue(string fpath, string bjStr, string bfStr, string afStr, string rpconent)
     {
         MonoBehaviour.print(rpconent);
-        string filepath = fpath;
-        if (File.Exists(filepath))
+        if (File.Exists(fpath))
         {
-            string[] fline = File.ReadAllLines(filepath);
+            string[] fline = File.ReadAllLines(fpath);
             for (int i = 0; i < fline.Length; i++)
             {
                 if (fline[i].Contains(bjStr))
@@ -88,18 +87,17 @@ public class AndroidMainfestScript
                     fline[i] = replace(fline[i], bjStr, bfStr, afStr, rpconent);
                 }
             }
-            File.WriteAllLines(filepath, fline);
+            File.WriteAllLines(fpath, fline);
         }
     }
 
     public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
     {
         MonoBehaviour.print(rpconent);
-        string filepath = fpath;
         string preline = "";
-        if (File.Exists(filepath))
+        if (File.Exists(fpath))
         {
-            string[] fline = File.ReadAllLines(filepath);
+            string[] fline = File.ReadAllLines(fpath);
             for (int i = 0; i < fline.Length; i++)
             {
                 if (fline[i].Contains(bjStr))
@@ -123,7 +121,7 @@ public class AndroidMainfestScript
                 }
                 preline = fline[i];
             }
-            File.WriteAllLines(filepath, fline);
+            File.WriteAllLines(fpath, fline);
         }
     }
 
@@ -138,9 +136,7 @@ public class AndroidMainfestScript
         string surplusStrTwo = surplusStrOne.Substring(bfStrIndex + bfStr.Length, surplusStrOne.Length - (bfStrIndex + bfStr.Length));
 
         int afStrIndex = surplusStrTwo.IndexOf(afStr);
-        string betweenStr = surplusStrTwo.Substring(0, afStrIndex);
-        betweenStr = rpconent;
         string afS = surplusStrTwo.Substring(afStrIndex, surplusStrTwo.Length - afStrIndex);
-        return unrpStrOne + bfS + betweenStr + afS;
+        return unrpStrOne + bfS + rpconent + afS;
     }
 }

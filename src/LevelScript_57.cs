@@ -17,7 +17,7 @@ public class LevelScript_57 : MonoBehaviour
                     {
                         _objectDone.SetActive(true);
                     }
-                    if (Vector2.Distance((Vector2)_objectDone.transform.position, _posTarget) > 0.5f)
+                    if (Vector2.Distance(_objectDone.transform.position, _posTarget) > 0.5f)
                     {
                         _objectDone.transform.position = Vector2.Lerp(_objectDone.transform.position, _posTarget, 0.2f);                        
                     }

@@ -34,7 +34,7 @@ public class LevelScript_78 : MonoBehaviour
     void RotateObject()
     {
         Vector3 mousePosition = Input.mousePosition;
-        Vector2 direction = (Vector2)Camera.main.ScreenToWorldPoint(mousePosition);
+        Vector2 direction = Camera.main.ScreenToWorldPoint(mousePosition);
 
         float angle = Mathf.Atan2(direction.y - _objectDone.transform.position.y, direction.x - _objectDone.transform.position.x) * Mathf.Rad2Deg;
 
